@@ -15,13 +15,13 @@ namespace EasyProjectDB.Migrations
                 c => new
                     {
                         LogInOutid = c.Int(nullable: false, identity: true),
-                        username = c.String(maxLength: 10),
-                        LoginDate = c.DateTime(nullable: false),
-                        LogoutDate = c.DateTime(nullable: false),
-                        CallinHR = c.DateTime(nullable: false),
-                        CallInAC = c.DateTime(nullable: false),
-                        CallInCompany = c.DateTime(nullable: false),
-                        Notes = c.String(maxLength: 1000),
+                        LogInOutUserId = c.String(maxLength: 10),
+                        LogInOutDate = c.DateTime(nullable: false),
+                        LogInOutEntryDate = c.DateTime(nullable: false),
+                        LogInOutEntryTime = c.DateTime(nullable: false),
+                        LogInOutExitDate = c.DateTime(nullable: false),
+                        LogInOutExitTime = c.DateTime(nullable: false),
+                        LogInOutComment = c.String(maxLength: 1000),
                     })
                 .PrimaryKey(t => t.LogInOutid);
             
@@ -32,21 +32,21 @@ namespace EasyProjectDB.Migrations
                 c => new
                     {
                         UserId = c.Int(nullable: false, identity: true),
-                        UserName = c.String(maxLength: 50),
-                        Password = c.String(maxLength: 50),
-                        FullName = c.String(maxLength: 50),
-                        Email = c.String(maxLength: 50),
-                        PrivilageInSystem = c.Int(nullable: false),
-                        LastLoginDate = c.DateTime(nullable: false),
-                        PersonalPersonalAddress = c.String(maxLength: 50),
-                        PersonalFactoryAddress = c.String(maxLength: 50),
-                        PersonalPhoneNumber = c.String(maxLength: 50),
-                        PersonalMobileNumber = c.String(maxLength: 15),
-                        AskForPrivilage = c.Int(nullable: false),
+                        UserFirstName = c.String(maxLength: 50),
+                        UserLastName = c.String(maxLength: 50),
+                        UserPassword = c.String(maxLength: 50),
+                        UserUserName = c.String(maxLength: 50),
+                        UserAge = c.Int(nullable: false),
+                        UserDateOfBirth = c.DateTime(nullable: false),
+                        UserMaritualStatus = c.String(maxLength: 50),
+                        UserCity = c.String(maxLength: 50),
+                        UserAddress = c.String(maxLength: 50),
+                        UserPhone = c.String(maxLength: 15),
+                        UserSickDays = c.Int(nullable: false),
                         JobId = c.Int(nullable: false),
-                        LastChangedDate = c.DateTime(nullable: false),
-                        Is_Used = c.Boolean(nullable: false),
-                        Manager = c.Int(nullable: false),
+                        UserCreateDate = c.DateTime(nullable: false),
+                        UserIsDisable = c.Boolean(nullable: false),
+                        UserDaysOff = c.Int(nullable: false),
                     })
                 .PrimaryKey(t => t.UserId)
                 .ForeignKey("dbo.JobDetail", t => t.JobId, cascadeDelete: true)
@@ -57,9 +57,9 @@ namespace EasyProjectDB.Migrations
                 c => new
                     {
                         JobId = c.Int(nullable: false, identity: true),
-                        x = c.Int(nullable: false),
-                        y = c.Int(nullable: false),
-                        Salary = c.Int(nullable: false),
+                        JobPercent = c.Int(nullable: false),
+                        JobDescription = c.String(maxLength: 1000),
+                        JobLevel = c.Int(nullable: false),
                     })
                 .PrimaryKey(t => t.JobId);
             
@@ -69,8 +69,8 @@ namespace EasyProjectDB.Migrations
                 c => new
                     {
                         RequestId = c.Int(nullable: false, identity: true),
-                        ExpectedDateToEndingWork = c.DateTime(nullable: false),
-                        Notes = c.String(maxLength: 400),
+                        RequestDate = c.DateTime(nullable: false),
+                        RequestFreeText = c.String(maxLength: 400),
                     })
                 .PrimaryKey(t => t.RequestId);
             

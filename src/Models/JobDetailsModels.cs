@@ -16,7 +16,7 @@ namespace EasyProjectDB.Models
         public int JobId { get; set; }
         public int JobPercent { get; set; }
         [MaxLength(1000)]
-        public int JobDescription { get; set; }
+        public string JobDescription { get; set; }
         public int JobLevel { get; set; }
         /// <summary>
         /// This holds every user whose JobId points at this job row, the other side of

@@ -15,7 +15,6 @@ namespace EasyProjectDB.Models
         /// </summary>
         [MaxLength(10, ErrorMessage = "UserId must be 10 characters or less")]
         public string LogInOutUserId { get; set; }
-        [Timestamp]
         public DateTime LogInOutDate { get; set; }
         /// <summary>
         /// Entry and exit each have separate date and time properties.

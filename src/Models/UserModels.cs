@@ -19,7 +19,6 @@ namespace EasyProjectDB.Models
         [MaxLength(50)]
         public string UserUserName { get; set; }
             
-        [MaxLength(4)]
         public int UserAge { get; set; }
         public DateTime UserDateOfBirth { get; set; }
         [MaxLength(50)]
@@ -36,7 +35,6 @@ namespace EasyProjectDB.Models
         public string UserPhone { get; set; }
         public int UserSickDays { get; set; }
         public int UserDaysOff { get; set; }
-        [Timestamp]
         public DateTime UserCreateDate { get; set; }
         public bool UserIsDisable { get; set; }
 
