@@ -19,6 +19,10 @@ namespace EasyProjectDB.Tests
             }
         }
 
+        // Every stored field of a row, key included, to compare what was saved with what is read back.
+        internal static string Fields(object row) => string.Join("|", row.GetType().GetProperties()
+            .Where(p => p.PropertyType.IsValueType || p.PropertyType == typeof(string)).Select(p => p.GetValue(row)));
+
         static string[] Tables(dbAccess db) =>
             db.Database.SqlQuery<string>("SELECT name FROM sqlite_master WHERE type = 'table' ORDER BY name").ToArray();
 
