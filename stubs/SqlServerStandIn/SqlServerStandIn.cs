@@ -66,13 +66,14 @@ namespace SqlServerStandIn
             foreach (var foreignKey in operations.OfType<AddForeignKeyOperation>())
             {
                 var create = statements.First(s => s.Sql.StartsWith("CREATE TABLE " + Name(foreignKey.DependentTable) + " ("));
-                create.Sql = create.Sql.Substring(0, create.Sql.LastIndexOf(')')) + ",\r\n    CONSTRAINT " + Quote(foreignKey.Name)
-                    + " FOREIGN KEY (" + string.Join(", ", foreignKey.DependentColumns.Select(Quote)) + ") REFERENCES " + Name(foreignKey.PrincipalTable)
-                    + " (" + string.Join(", ", foreignKey.PrincipalColumns.Select(Quote)) + ")" + (foreignKey.CascadeDelete ? " ON DELETE CASCADE" : "") + "\r\n)";
+                create.Sql = $"{create.Sql.Substring(0, create.Sql.LastIndexOf(')'))},\r\n    CONSTRAINT {Quote(foreignKey.Name)} FOREIGN KEY ({Columns(foreignKey.DependentColumns)})"
+                    + $" REFERENCES {Name(foreignKey.PrincipalTable)} ({Columns(foreignKey.PrincipalColumns)}){(foreignKey.CascadeDelete ? " ON DELETE CASCADE" : "")}\r\n)";
             }
             statements.ForEach(s => s.Sql = TSql.ToSqlite(s.Sql));
             return statements;
         }
+
+        string Columns(IEnumerable<string> names) => string.Join(", ", names.Select(Quote));
 
         protected override void Generate(DropIndexOperation dropIndexOperation)
         {
